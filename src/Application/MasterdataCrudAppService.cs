@@ -1,0 +1,108 @@
+using System.Linq.Dynamic.Core;
+using Melteria.Masterdata.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore;
+using MiniExcelLibs;
+using Volo.Abp.DependencyInjection;
+
+namespace Melteria.Masterdata;
+
+public abstract class MasterdataCrudAppService<TEntity, TDto, TGetListInput, TCreateUpdateDto>(MasterdataDbContext dbContext)
+    : ITransientDependency
+    where TEntity : MasterdataEntity, new()
+    where TGetListInput : GetListInputDto
+    where TCreateUpdateDto : notnull
+{
+    protected const string XlsxContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
+
+    protected MasterdataDbContext DbContext { get; } = dbContext;
+
+    protected DbSet<TEntity> Set => DbContext.Set<TEntity>();
+
+    protected virtual string DefaultSorting => "Name";
+
+    public virtual async Task<ResultDto<TDto>> GetAsync(Guid id)
+    {
+        var entity = await Set.FindAsync(id);
+        return entity == null ? NotFound<TDto>(id) : ResultDto.Success(await MapAsync(entity));
+    }
+
+    public virtual async Task<ResultDto<PagedResultDto<TDto>>> GetListAsync(TGetListInput input)
+    {
+        var query = ApplyFilter(Set, input);
+        var totalCount = await query.LongCountAsync();
+        var entities = await query.OrderBy(input.Sorting ?? DefaultSorting)
+            .Skip(input.SkipCount).Take(input.MaxResultCount).ToListAsync();
+        return ResultDto.Success(new PagedResultDto<TDto>(totalCount, await MapAsync(entities)));
+    }
+
+    public virtual Task<ResultDto<TDto>> CreateAsync(TCreateUpdateDto input)
+    {
+        return SaveAsync(Set.Add(new TEntity()).Entity, input);
+    }
+
+    public virtual async Task<ResultDto<TDto>> UpdateAsync(Guid id, TCreateUpdateDto input)
+    {
+        var entity = await Set.FindAsync(id);
+        return entity == null ? NotFound<TDto>(id) : await SaveAsync(entity, input);
+    }
+
+    public virtual async Task<ResultDto> DeleteAsync(Guid id)
+    {
+        var entity = await Set.FindAsync(id);
+        if (entity == null)
+        {
+            return NotFound<TDto>(id);
+        }
+
+        Set.Remove(entity);
+        await DbContext.SaveChangesAsync();
+        return ResultDto.Success();
+    }
+
+    public virtual async Task<IRemoteStreamContent> ExportAsync(TGetListInput input)
+    {
+        var entities = await ApplyFilter(Set, input).OrderBy(input.Sorting ?? DefaultSorting).ToListAsync();
+        return await ToExcelAsync(await MapAsync(entities), typeof(TEntity).Name);
+    }
+
+    protected static async Task<IRemoteStreamContent> ToExcelAsync<TRow>(IEnumerable<TRow> rows, string name)
+    {
+        var stream = new MemoryStream();
+        await stream.SaveAsAsync(rows);
+        stream.Position = 0;
+        return new RemoteStreamContent(stream, name + ".xlsx", XlsxContentType);
+    }
+
+    protected virtual IQueryable<TEntity> ApplyFilter(IQueryable<TEntity> query, TGetListInput input)
+    {
+        return string.IsNullOrWhiteSpace(input.Filter) ? query : query.Where("Name.Contains(@0)", input.Filter);
+    }
+
+    protected async Task<ResultDto<TDto>> SaveAsync(TEntity entity, object input)
+    {
+        DbContext.Entry(entity).CurrentValues.SetValues(input);
+        await OnSavingAsync(entity);
+        await DbContext.SaveChangesAsync();
+        return ResultDto.Success(await MapAsync(entity));
+    }
+
+    protected virtual Task OnSavingAsync(TEntity entity)
+    {
+        return Task.CompletedTask;
+    }
+
+    protected virtual Task<List<TDto>> MapAsync(List<TEntity> entities)
+    {
+        return Task.FromResult(entities.Select(MasterdataMapper.Map<TDto>).ToList());
+    }
+
+    protected async Task<TDto> MapAsync(TEntity entity)
+    {
+        return (await MapAsync([entity]))[0];
+    }
+
+    protected static ResultDto<T> NotFound<T>(Guid id)
+    {
+        return ResultDto.Failure<T>($"{typeof(TEntity).Name} {id} was not found.");
+    }
+}

@@ -1,0 +1,6 @@
+namespace Melteria.Masterdata.ModalityGroup;
+
+public interface IModalityGroupLookupAppService
+{
+    Task<ResultDto<List<SelectTwoDto<Guid>>>> GetModalityGroupsSelectTwoListAsync();
+}

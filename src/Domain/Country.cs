@@ -1,0 +1,6 @@
+namespace Melteria.Masterdata.Country;
+
+public class Country : NamedEntity
+{
+    public string? Code { get; set; }
+}

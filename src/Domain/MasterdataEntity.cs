@@ -1,0 +1,11 @@
+namespace Melteria.Masterdata;
+
+public abstract class MasterdataEntity
+{
+    public Guid Id { get; set; }
+}
+
+public abstract class NamedEntity : MasterdataEntity
+{
+    public string Name { get; set; }
+}
