@@ -8,4 +8,28 @@ public static partial class MasterdataMapper
     public static partial TTarget Map<TTarget>(object source);
 
     private static partial Country.CountryDto Map(Country.Country source);
+
+    private static partial State.StateDto Map(State.State source);
+
+    private static partial City.CityDto Map(City.City source);
+
+    private static partial Currency.CurrencyDto Map(Currency.Currency source);
+
+    private static partial Category.CategoryDto Map(Category.Category source);
+
+    private static partial Classification.ClassificationDto Map(Classification.Classification source);
+
+    private static partial ServiceType.ServiceTypeDto Map(ServiceType.ServiceType source);
+
+    private static partial ServiceGroup.ServiceGroupDto Map(ServiceGroup.ServiceGroup source);
+
+    private static partial CrossTenentProvider.CrossTenentProviderDto Map(CrossTenentProvider.CrossTenentProvider source);
+
+    private static partial Title.TitleDto Map(Title.Title source);
+
+    private static partial IdentityType.IdentityTypeDto Map(IdentityType.IdentityType source);
+
+    private static partial CancelReason.CancelReasonDto Map(CancelReason.CancelReason source);
+
+    private static partial DiscountReason.DiscountReasonDto Map(DiscountReason.DiscountReason source);
 }

@@ -9,3 +9,8 @@ public abstract class NamedEntity : MasterdataEntity
 {
     public string Name { get; set; }
 }
+
+public interface IHasDefault
+{
+    bool IsDefault { get; set; }
+}

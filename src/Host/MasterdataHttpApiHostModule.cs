@@ -21,5 +21,13 @@ public class MasterdataHttpApiHostModule : AbpModule
         using var scope = context.ServiceProvider.CreateScope();
         var dbContext = scope.ServiceProvider.GetRequiredService<MasterdataDbContext>();
         await dbContext.Database.EnsureCreatedAsync();
+
+        var modalityGroups = dbContext.Set<ModalityGroup.ModalityGroup>();
+        if (!await modalityGroups.AnyAsync())
+        {
+            var names = scope.ServiceProvider.GetRequiredService<IConfiguration>().GetSection("Masterdata:ModalityGroups").Get<string[]>() ?? [];
+            modalityGroups.AddRange(names.Select(name => new ModalityGroup.ModalityGroup { Name = name }));
+            await dbContext.SaveChangesAsync();
+        }
     }
 }

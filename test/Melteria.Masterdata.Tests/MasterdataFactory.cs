@@ -50,7 +50,7 @@ public static class HttpJsonExtensions
     public static async Task<string> CreateAsync(this HttpClient client, string url, object body)
     {
         var result = await client.SendJsonAsync(HttpMethod.Post, url, body);
-        return (string)result["data"]!["id"]!;
+        return (string)(result["data"] ?? result)["id"]!;
     }
 
     private static async Task<JsonNode> ReadAsync(HttpResponseMessage response)

@@ -1,0 +1,6 @@
+namespace Melteria.Masterdata.CancelReason;
+
+public class CancelReason : NamedEntity
+{
+    public bool IsOrder { get; set; }
+}

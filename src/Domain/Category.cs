@@ -1,0 +1,5 @@
+namespace Melteria.Masterdata.Category;
+
+public class Category : NamedEntity
+{
+}

@@ -1,0 +1,6 @@
+namespace Melteria.Masterdata.City;
+
+public class City : NamedEntity
+{
+    public Guid StateId { get; set; }
+}

@@ -1,0 +1,5 @@
+namespace Melteria.Masterdata.Classification;
+
+public class Classification : NamedEntity
+{
+}

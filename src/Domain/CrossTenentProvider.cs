@@ -1,0 +1,6 @@
+namespace Melteria.Masterdata.CrossTenentProvider;
+
+public class CrossTenentProvider : NamedEntity
+{
+    public Guid TenantId { get; set; }
+}

@@ -1,0 +1,5 @@
+namespace Melteria.Masterdata.DiscountReason;
+
+public class DiscountReason : NamedEntity
+{
+}

@@ -1,0 +1,6 @@
+namespace Melteria.Masterdata.IdentityType;
+
+public class IdentityType : NamedEntity, IHasDefault
+{
+    public bool IsDefault { get; set; }
+}

@@ -1,0 +1,5 @@
+namespace Melteria.Masterdata.ModalityGroup;
+
+public class ModalityGroup : NamedEntity
+{
+}

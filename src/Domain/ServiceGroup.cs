@@ -1,0 +1,5 @@
+namespace Melteria.Masterdata.ServiceGroup;
+
+public class ServiceGroup : NamedEntity
+{
+}

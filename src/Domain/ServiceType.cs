@@ -1,0 +1,5 @@
+namespace Melteria.Masterdata.ServiceType;
+
+public class ServiceType : NamedEntity
+{
+}

@@ -1,0 +1,6 @@
+namespace Melteria.Masterdata.Title;
+
+public class Title : NamedEntity, IHasDefault
+{
+    public bool IsDefault { get; set; }
+}
