@@ -1,4 +1,5 @@
 using System.Linq.Dynamic.Core;
+using System.Linq.Expressions;
 using Melteria.Masterdata.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore;
 using MiniExcelLibs;
@@ -28,11 +29,7 @@ public abstract class MasterdataCrudAppService<TEntity, TDto, TGetListInput, TCr
 
     public virtual async Task<ResultDto<PagedResultDto<TDto>>> GetListAsync(TGetListInput input)
     {
-        var query = ApplyFilter(Set, input);
-        var totalCount = await query.LongCountAsync();
-        var entities = await query.OrderBy(input.Sorting ?? DefaultSorting)
-            .Skip(input.SkipCount).Take(input.MaxResultCount).ToListAsync();
-        return ResultDto.Success(new PagedResultDto<TDto>(totalCount, await MapAsync(entities)));
+        return ResultDto.Success(await ApplyFilter(Set, input).ToPagedResultAsync(input, DefaultSorting, MapAsync));
     }
 
     public virtual Task<ResultDto<TDto>> CreateAsync(TCreateUpdateDto input)
@@ -63,6 +60,11 @@ public abstract class MasterdataCrudAppService<TEntity, TDto, TGetListInput, TCr
     {
         var entities = await ApplyFilter(Set, input).OrderBy(input.Sorting ?? DefaultSorting).ToListAsync();
         return await ToExcelAsync(await MapAsync(entities), typeof(TEntity).Name);
+    }
+
+    protected async Task<ResultDto<List<TDto>>> GetManyAsync(Expression<Func<TEntity, bool>> predicate)
+    {
+        return ResultDto.Success(await MapAsync(await Set.Where(predicate).OrderBy(DefaultSorting).ToListAsync()));
     }
 
     protected static async Task<IRemoteStreamContent> ToExcelAsync<TRow>(IEnumerable<TRow> rows, string name)

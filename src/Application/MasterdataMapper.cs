@@ -32,4 +32,14 @@ public static partial class MasterdataMapper
     private static partial CancelReason.CancelReasonDto Map(CancelReason.CancelReason source);
 
     private static partial DiscountReason.DiscountReasonDto Map(DiscountReason.DiscountReason source);
+
+    private static partial Branch.BranchDto Map(Branch.Branch source);
+
+    private static partial Room.RoomDto Map(Room.Room source);
+
+    private static partial LocalUser.LocalUserDto Map(LocalUser.LocalUser source);
+
+    private static partial LocalUser.LocalUserLogDto Map(LocalUser.LocalUserLog source);
+
+    private static partial RequestPortal.RequestTypeDto Map(RequestPortal.RequestType source);
 }

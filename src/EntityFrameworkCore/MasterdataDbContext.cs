@@ -1,4 +1,7 @@
+using System.Text.Json;
+using Melteria.Masterdata.Branch;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 
 namespace Melteria.Masterdata.EntityFrameworkCore;
 
@@ -13,4 +16,13 @@ public class MasterdataDbContext(DbContextOptions<MasterdataDbContext> options) 
             modelBuilder.Entity(entityType);
         }
     }
+
+    protected override void ConfigureConventions(ModelConfigurationBuilder configurationBuilder)
+    {
+        configurationBuilder.Properties<List<WorkingHourDto>>().HaveConversion<WorkingHoursConverter>();
+    }
+
+    private class WorkingHoursConverter() : ValueConverter<List<WorkingHourDto>, string>(
+        hours => JsonSerializer.Serialize(hours, (JsonSerializerOptions?)null),
+        json => JsonSerializer.Deserialize<List<WorkingHourDto>>(json, (JsonSerializerOptions?)null)!);
 }

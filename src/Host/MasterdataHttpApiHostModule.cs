@@ -29,5 +29,7 @@ public class MasterdataHttpApiHostModule : AbpModule
             modalityGroups.AddRange(names.Select(name => new ModalityGroup.ModalityGroup { Name = name }));
             await dbContext.SaveChangesAsync();
         }
+
+        await scope.ServiceProvider.GetRequiredService<LocalUser.LocalUserSynchronizer>().SynchronizeAsync();
     }
 }

@@ -39,7 +39,7 @@ public class CountryTests(MasterdataFactory factory) : IClassFixture<MasterdataF
     [Fact]
     public async Task Callers_without_sign_in_or_permission_are_refused()
     {
-        Assert.Equal(HttpStatusCode.Unauthorized, (await factory.CreateClient(null).GetAsync($"{Route}/GetList")).StatusCode);
+        Assert.Equal(HttpStatusCode.Unauthorized, (await factory.CreateClient().GetAsync($"{Route}/GetList")).StatusCode);
         var reader = factory.CreateClient("countryreader");
         Assert.Equal(HttpStatusCode.OK, (await reader.GetAsync($"{Route}/GetList")).StatusCode);
         Assert.Equal(HttpStatusCode.Forbidden, (await reader.PostAsJsonAsync(Route, new { name = "Oman" })).StatusCode);

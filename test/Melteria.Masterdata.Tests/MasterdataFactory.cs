@@ -16,17 +16,6 @@ public class MasterdataFactory : WebApplicationFactory<Program>
         builder.UseSetting("ConnectionStrings:Masterdata", $"Data Source={_databasePath}");
     }
 
-    public HttpClient CreateClient(string? userName)
-    {
-        var client = CreateClient();
-        if (userName != null)
-        {
-            client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", userName);
-        }
-
-        return client;
-    }
-
     protected override void Dispose(bool disposing)
     {
         base.Dispose(disposing);
@@ -37,6 +26,17 @@ public class MasterdataFactory : WebApplicationFactory<Program>
 
 public static class HttpJsonExtensions
 {
+    public static HttpClient CreateClient(this WebApplicationFactory<Program> factory, string? userName)
+    {
+        var client = factory.CreateClient();
+        if (userName != null)
+        {
+            client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", userName);
+        }
+
+        return client;
+    }
+
     public static async Task<JsonNode> GetJsonAsync(this HttpClient client, string url)
     {
         return await ReadAsync(await client.GetAsync(url));
