@@ -75,6 +75,30 @@ public abstract class MasterdataCrudAppService<TEntity, TDto, TGetListInput, TCr
         return new RemoteStreamContent(stream, name + ".xlsx", XlsxContentType);
     }
 
+    /// <summary>
+    /// Adds one entity a row of the sheet, or none when a row has no name.
+    /// </summary>
+    protected async Task<ResultDto> ImportAsync<TRow>(IRemoteStreamContent sheet, Func<TRow, string?> getName, Func<TEntity, Task>? onAddedAsync = null)
+        where TRow : class, new()
+    {
+        var rows = (await sheet.GetStream().QueryAsync<TRow>()).ToList();
+        var rowWithoutName = rows.FindIndex(row => string.IsNullOrWhiteSpace(getName(row)));
+        if (rowWithoutName >= 0)
+        {
+            return ResultDto.Failure($"Row {rowWithoutName + 2} has no name; nothing was imported.");
+        }
+
+        foreach (var row in rows)
+        {
+            var entity = Set.Add(new TEntity()).Entity;
+            DbContext.Entry(entity).CurrentValues.SetValues(row);
+            await (onAddedAsync?.Invoke(entity) ?? Task.CompletedTask);
+        }
+
+        await DbContext.SaveChangesAsync();
+        return ResultDto.Success();
+    }
+
     protected virtual IQueryable<TEntity> ApplyFilter(IQueryable<TEntity> query, TGetListInput input)
     {
         return string.IsNullOrWhiteSpace(input.Filter) ? query : query.Where("Name.Contains(@0)", input.Filter);

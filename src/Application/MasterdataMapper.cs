@@ -42,4 +42,14 @@ public static partial class MasterdataMapper
     private static partial LocalUser.LocalUserLogDto Map(LocalUser.LocalUserLog source);
 
     private static partial RequestPortal.RequestTypeDto Map(RequestPortal.RequestType source);
+
+    private static partial File.FileDto Map(File.File source);
+
+    private static partial File.FileUploadDto MapToUpload(File.File source);
+
+    private static partial Modality.ModalityDto Map(Modality.Modality source);
+
+    private static partial Service.ServiceDto Map(Service.Service source);
+
+    private static partial ServicePrice.ServicePriceDto Map(ServicePrice.ServicePrice source);
 }

@@ -44,7 +44,12 @@ public static class HttpJsonExtensions
 
     public static async Task<JsonNode> SendJsonAsync(this HttpClient client, HttpMethod method, string url, object? body = null)
     {
-        return await ReadAsync(await client.SendAsync(new HttpRequestMessage(method, url) { Content = body == null ? null : JsonContent.Create(body) }));
+        return await client.SendJsonAsync(new HttpRequestMessage(method, url) { Content = body == null ? null : JsonContent.Create(body) });
+    }
+
+    public static async Task<JsonNode> SendJsonAsync(this HttpClient client, HttpRequestMessage request)
+    {
+        return await ReadAsync(await client.SendAsync(request));
     }
 
     public static async Task<string> CreateAsync(this HttpClient client, string url, object body)
