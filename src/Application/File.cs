@@ -23,6 +23,8 @@ public class FileAppService(MasterdataDbContext dbContext)
 
     protected override Task OnSavingAsync(File entity)
     {
+        entity.ContentType ??= "application/octet-stream";
+        entity.Content ??= [];
         entity.Size = entity.Content.Length;
         return Task.CompletedTask;
     }

@@ -78,7 +78,7 @@ public abstract class MasterdataCrudAppService<TEntity, TDto, TGetListInput, TCr
     /// <summary>
     /// Adds one entity a row of the sheet, or none when a row has no name.
     /// </summary>
-    protected async Task<ResultDto> ImportAsync<TRow>(IRemoteStreamContent sheet, Func<TRow, string?> getName, Func<TEntity, Task>? onAddedAsync = null)
+    protected async Task<ResultDto> ImportAsync<TRow>(IRemoteStreamContent sheet, Func<TRow, string?> getName)
         where TRow : class, new()
     {
         var rows = (await sheet.GetStream().QueryAsync<TRow>()).ToList();
@@ -90,9 +90,7 @@ public abstract class MasterdataCrudAppService<TEntity, TDto, TGetListInput, TCr
 
         foreach (var row in rows)
         {
-            var entity = Set.Add(new TEntity()).Entity;
-            DbContext.Entry(entity).CurrentValues.SetValues(row);
-            await (onAddedAsync?.Invoke(entity) ?? Task.CompletedTask);
+            await ApplyAsync(Set.Add(new TEntity()).Entity, row);
         }
 
         await DbContext.SaveChangesAsync();
@@ -106,10 +104,15 @@ public abstract class MasterdataCrudAppService<TEntity, TDto, TGetListInput, TCr
 
     protected async Task<ResultDto<TDto>> SaveAsync(TEntity entity, object input)
     {
-        DbContext.Entry(entity).CurrentValues.SetValues(input);
-        await OnSavingAsync(entity);
+        await ApplyAsync(entity, input);
         await DbContext.SaveChangesAsync();
         return ResultDto.Success(await MapAsync(entity));
+    }
+
+    protected Task ApplyAsync(TEntity entity, object input)
+    {
+        DbContext.Entry(entity).CurrentValues.SetValues(input);
+        return OnSavingAsync(entity);
     }
 
     protected virtual Task OnSavingAsync(TEntity entity)

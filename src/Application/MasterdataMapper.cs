@@ -52,4 +52,14 @@ public static partial class MasterdataMapper
     private static partial Service.ServiceDto Map(Service.Service source);
 
     private static partial ServicePrice.ServicePriceDto Map(ServicePrice.ServicePrice source);
+
+    private static partial CoveragePlan.CoveragePlanDto Map(CoveragePlan.CoveragePlan source);
+
+    private static partial CoveragePlan.UpdateCoveragePlanDto MapToUpdate(CoveragePlan.CoveragePlan source);
+
+    private static partial CoveragePlan.CoveragePlanLogDto Map(CoveragePlan.CoveragePlanLog source);
+
+    private static partial CoveragePlanService.CoveragePlanServiceDto Map(CoveragePlanService.CoveragePlanService source);
+
+    private static partial CoveragePlanService.CreateUpdateCoveragePlanServiceDto MapToUpdate(CoveragePlanService.CoveragePlanService source);
 }

@@ -28,4 +28,11 @@ public static class QueryableExtensions
             .Select(e => new SelectTwoDto<Guid> { Id = e.Id, Text = e.Name })
             .ToListAsync());
     }
+
+    public static async Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> ToSelectTwoPageAsync<TEntity>(this IQueryable<TEntity> query)
+        where TEntity : NamedEntity
+    {
+        var results = (await query.ToSelectTwoListAsync()).Data!;
+        return ResultDto.Success(new PagedResultSelectDto<SelectTwoDto<Guid>> { Results = results, TotalCount = results.Count });
+    }
 }

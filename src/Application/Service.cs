@@ -11,10 +11,9 @@ public class ServiceServiceAppService(MasterdataDbContext dbContext)
         return Set.ToSelectTwoListAsync();
     }
 
-    public async Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> GetServicesForAutoCompleteAsync(string term)
+    public Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> GetServicesForAutoCompleteAsync(string term)
     {
-        var services = (await Set.Where(s => s.Name.Contains(term) || s.Code!.Contains(term)).ToSelectTwoListAsync()).Data!;
-        return ResultDto.Success(new PagedResultSelectDto<SelectTwoDto<Guid>> { Results = services, TotalCount = services.Count });
+        return Set.Where(s => s.Name.Contains(term) || s.Code!.Contains(term)).ToSelectTwoPageAsync();
     }
 
     public Task<ResultDto> UploadAsync(IRemoteStreamContent excelSheet)

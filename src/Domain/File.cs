@@ -2,9 +2,9 @@ namespace Melteria.Masterdata.File;
 
 public class File : NamedEntity
 {
-    public string ContentType { get; set; } = "application/octet-stream";
+    public string ContentType { get; set; }
 
     public long Size { get; set; }
 
-    public byte[] Content { get; set; } = [];
+    public byte[] Content { get; set; }
 }

@@ -1,0 +1,89 @@
+using Melteria.Masterdata.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore;
+
+namespace Melteria.Masterdata.CoveragePlanService;
+
+public class CoveragePlanServiceAppService(MasterdataDbContext dbContext)
+    : MasterdataCrudAppService<CoveragePlanService, CoveragePlanServiceDto, CoveragePlanServiceGetListDto, CreateUpdateCoveragePlanServiceDto>(dbContext),
+        ICoveragePlanServiceAppService
+{
+    protected override string DefaultSorting => nameof(CoveragePlanService.ServiceId);
+
+    public async Task<ResultDto> CreateManyAsync(List<CreateUpdateCoveragePlanServiceDto> input)
+    {
+        foreach (var item in input)
+        {
+            await ApplyAsync(Set.Add(new CoveragePlanService()).Entity, item);
+        }
+
+        await DbContext.SaveChangesAsync();
+        return ResultDto.Success();
+    }
+
+    public async Task<ResultDto> DeleteManyAsync(Guid coveragePlanId, Guid[] ids)
+    {
+        await Set.Where(s => s.CoveragePlanId == coveragePlanId && ids.Contains(s.Id)).ExecuteDeleteAsync();
+        return ResultDto.Success();
+    }
+
+    public async Task<ResultDto<CoveragePlanServiceDto>> GetByServiceAndCoveragePlanIdAsync(Guid serviceId, Guid coveraegPlanId)
+    {
+        var planService = await Set.FirstOrDefaultAsync(s => s.ServiceId == serviceId && s.CoveragePlanId == coveraegPlanId);
+        return planService == null
+            ? ResultDto.Failure<CoveragePlanServiceDto>($"Service {serviceId} is not in coverage plan {coveraegPlanId}.")
+            : ResultDto.Success(await MapAsync(planService));
+    }
+
+    public async Task<ResultDto<CreateUpdateCoveragePlanServiceDto>> GetForUpdateAsync(Guid id)
+    {
+        var planService = await Set.FindAsync(id);
+        return planService == null
+            ? NotFound<CreateUpdateCoveragePlanServiceDto>(id)
+            : ResultDto.Success(MasterdataMapper.Map<CreateUpdateCoveragePlanServiceDto>(planService));
+    }
+
+    public Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> GetNamesForAutoCompleteByCoveragePlanIdAsync(Guid coveragePlanId, string? term)
+    {
+        return ServicesOf(coveragePlanId).Where(s => term == null || s.Name.Contains(term)).ToSelectTwoPageAsync();
+    }
+
+    public Task<ResultDto<List<SelectTwoDto<Guid>>>> GetSelectListByCoveragePlanIdAsync(Guid coveragePlanId)
+    {
+        return ServicesOf(coveragePlanId).ToSelectTwoListAsync();
+    }
+
+    public Task<ResultDto<List<CoveragePlanServiceDto>>> GetAllAsync(CoveragePlanServiceGetListDto input)
+    {
+        return GetManyAsync(s => s.CoveragePlanId == input.CoveragePlanId);
+    }
+
+    public async Task<ResultDto<bool>> IsServiceExistForCoveragePlanAsync(Guid coveragePlanId, Guid serviceId)
+    {
+        return ResultDto.Success(await Set.AnyAsync(s => s.CoveragePlanId == coveragePlanId && s.ServiceId == serviceId));
+    }
+
+    public async Task<ResultDto> UpdateCoveragePlanSyncProperityAsync(List<Guid> ids, bool enableSync)
+    {
+        await Set.Where(s => ids.Contains(s.Id)).ExecuteUpdateAsync(s => s.SetProperty(x => x.EnableSync, enableSync));
+        return ResultDto.Success();
+    }
+
+    protected override IQueryable<CoveragePlanService> ApplyFilter(IQueryable<CoveragePlanService> query, CoveragePlanServiceGetListDto input)
+    {
+        return query.Where(s => s.CoveragePlanId == input.CoveragePlanId);
+    }
+
+    protected override async Task<List<CoveragePlanServiceDto>> MapAsync(List<CoveragePlanService> entities)
+    {
+        var dtos = await base.MapAsync(entities);
+        var serviceIds = entities.Select(e => e.ServiceId).ToList();
+        var names = await DbContext.Set<Service.Service>().Where(s => serviceIds.Contains(s.Id)).ToDictionaryAsync(s => s.Id, s => s.Name);
+        dtos.ForEach(dto => dto.ServiceName = names.GetValueOrDefault(dto.ServiceId));
+        return dtos;
+    }
+
+    private IQueryable<Service.Service> ServicesOf(Guid coveragePlanId)
+    {
+        return DbContext.Set<Service.Service>().Where(s => Set.Any(p => p.CoveragePlanId == coveragePlanId && p.ServiceId == s.Id));
+    }
+}
