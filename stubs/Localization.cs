@@ -14,7 +14,7 @@ namespace Volo.Abp.Localization
     {
         public LocalizationResource Add<TResource>(string defaultCultureName)
         {
-            var resource = new LocalizationResource(typeof(TResource), defaultCultureName);
+            var resource = new LocalizationResource();
             Add(typeof(TResource), resource);
             return resource;
         }
@@ -27,21 +27,8 @@ namespace Volo.Abp.Localization
 
     public class LocalizationResource
     {
-        public LocalizationResource(Type resourceType, string defaultCultureName)
-        {
-            ResourceType = resourceType;
-            DefaultCultureName = defaultCultureName;
-        }
-
-        public Type ResourceType { get; }
-
-        public string DefaultCultureName { get; }
-
-        public List<Type> BaseResourceTypes { get; } = new List<Type>();
-
         public LocalizationResource AddBaseTypes(params Type[] types)
         {
-            BaseResourceTypes.AddRange(types);
             return this;
         }
     }

@@ -8,4 +8,5 @@ public class CategoryAppService(MasterdataDbContext dbContext)
     public Task<ResultDto<List<SelectTwoDto<Guid>>>> GetCategoriesSelectTwoListAsync()
     {
         return Set.ToSelectTwoListAsync();
-    }}
+    }
+}

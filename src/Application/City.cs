@@ -8,4 +8,5 @@ public class CityAppService(MasterdataDbContext dbContext)
     public Task<ResultDto<List<SelectTwoDto<Guid>>>> GetCitiesSelectTwoListByStateIdAsync(Guid countryId)
     {
         return Set.Where(e => e.StateId == countryId).ToSelectTwoListAsync();
-    }}
+    }
+}

@@ -8,4 +8,5 @@ public class ClassificationAppService(MasterdataDbContext dbContext)
     public Task<ResultDto<List<SelectTwoDto<Guid>>>> GetClassificationsSelectTwoListAsync()
     {
         return Set.ToSelectTwoListAsync();
-    }}
+    }
+}

@@ -8,4 +8,5 @@ public class CurrencyAppService(MasterdataDbContext dbContext)
     public Task<ResultDto<List<SelectTwoDto<Guid>>>> GetCurrenciesSelectTwoListAsync()
     {
         return Set.ToSelectTwoListAsync();
-    }}
+    }
+}

@@ -43,8 +43,6 @@ public static partial class MasterdataMapper
 
     private static partial RequestPortal.RequestTypeDto Map(RequestPortal.RequestType source);
 
-    private static partial File.FileDto Map(File.File source);
-
     private static partial File.FileUploadDto MapToUpload(File.File source);
 
     private static partial Modality.ModalityDto Map(Modality.Modality source);

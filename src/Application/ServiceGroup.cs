@@ -8,4 +8,5 @@ public class ServiceGroupAppService(MasterdataDbContext dbContext)
     public Task<ResultDto<List<SelectTwoDto<Guid>>>> GetServiceGroupsSelectTwoListAsync()
     {
         return Set.ToSelectTwoListAsync();
-    }}
+    }
+}

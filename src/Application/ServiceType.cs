@@ -8,4 +8,5 @@ public class ServiceTypeAppService(MasterdataDbContext dbContext)
     public Task<ResultDto<List<SelectTwoDto<Guid>>>> GetServiceTypesSelectTwoListAsync()
     {
         return Set.ToSelectTwoListAsync();
-    }}
+    }
+}

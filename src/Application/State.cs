@@ -8,4 +8,5 @@ public class StateAppService(MasterdataDbContext dbContext)
     public Task<ResultDto<List<SelectTwoDto<Guid>>>> GetStatesSelectTwoListByCountryIdAsync(Guid countryId)
     {
         return Set.Where(e => e.CountryId == countryId).ToSelectTwoListAsync();
-    }}
+    }
+}
