@@ -32,6 +32,7 @@ namespace Volo.Abp.AspNetCore.Mvc
                 options.ModelBinderProviders.Insert(0, new RemoteStreamContentModelBinder());
                 options.Conventions.Add(new JsonBodyConvention());
                 options.Filters.Add(new AbpMvcFilter());
+                options.SuppressImplicitRequiredAttributeForNonNullableReferenceTypes = true;
             });
             context.Services.ExecutePreConfiguredActions(mvcBuilder);
         }

@@ -59,12 +59,12 @@ public class CoveragePlanAppService(MasterdataDbContext dbContext, IHttpContextA
 
     public Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> GetCoveragePlanNamesForAutoCompleteAsync(string term)
     {
-        return ActivePlans.Where(p => p.Name.Contains(term)).ToSelectTwoPageAsync();
+        return ActivePlans.Where(NameMatches(term)).ToSelectTwoPageAsync();
     }
 
     public Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> GetCoveragePlanNamesForAutoCompleteByServiceIdAsync(Guid providerId, Guid serviceId, string term)
     {
-        return ActivePlans.Where(CoversService(providerId, serviceId)).Where(p => p.Name.Contains(term)).ToSelectTwoPageAsync();
+        return ActivePlans.Where(CoversService(providerId, serviceId)).Where(NameMatches(term)).ToSelectTwoPageAsync();
     }
 
     public Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> GetCoveragePlanNamesByServiceIdAsync(Guid providerId, Guid serviceId)
@@ -74,7 +74,7 @@ public class CoveragePlanAppService(MasterdataDbContext dbContext, IHttpContextA
 
     public Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> GetProviderCoveragePlanNamesForAutoCompleteAsync(Guid providerId, string term)
     {
-        return ActivePlans.Where(p => p.ProviderId == providerId && p.Name.Contains(term)).ToSelectTwoPageAsync();
+        return ActivePlans.Where(p => p.ProviderId == providerId).Where(NameMatches(term)).ToSelectTwoPageAsync();
     }
 
     public Task<ResultDto<List<SelectTwoDto<Guid>>>> GetProviderCoveragePlansSelectTwoListAsync(Guid providerId)
@@ -140,6 +140,11 @@ public class CoveragePlanAppService(MasterdataDbContext dbContext, IHttpContextA
     {
         var planServices = DbContext.Set<CoveragePlanService.CoveragePlanService>();
         return p => p.ProviderId == providerId && planServices.Any(s => s.CoveragePlanId == p.Id && s.ServiceId == serviceId);
+    }
+
+    private static Expression<Func<CoveragePlan, bool>> NameMatches(string? term)
+    {
+        return p => string.IsNullOrEmpty(term) || EF.Functions.Like(p.Name, $"%{term}%");
     }
 
     private void AddLog(Guid coveragePlanId, string action)

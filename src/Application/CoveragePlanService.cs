@@ -1,3 +1,4 @@
+using System.Linq.Expressions;
 using Melteria.Masterdata.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore;
 
@@ -44,7 +45,7 @@ public class CoveragePlanServiceAppService(MasterdataDbContext dbContext)
 
     public Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> GetNamesForAutoCompleteByCoveragePlanIdAsync(Guid coveragePlanId, string? term)
     {
-        return ServicesOf(coveragePlanId).Where(s => term == null || s.Name.Contains(term)).ToSelectTwoPageAsync();
+        return ServicesOf(coveragePlanId).Where(s => string.IsNullOrEmpty(term) || EF.Functions.Like(s.Name, $"%{term}%")).ToSelectTwoPageAsync();
     }
 
     public Task<ResultDto<List<SelectTwoDto<Guid>>>> GetSelectListByCoveragePlanIdAsync(Guid coveragePlanId)
@@ -54,7 +55,7 @@ public class CoveragePlanServiceAppService(MasterdataDbContext dbContext)
 
     public Task<ResultDto<List<CoveragePlanServiceDto>>> GetAllAsync(CoveragePlanServiceGetListDto input)
     {
-        return GetManyAsync(s => s.CoveragePlanId == input.CoveragePlanId);
+        return GetManyAsync(Matches(input));
     }
 
     public async Task<ResultDto<bool>> IsServiceExistForCoveragePlanAsync(Guid coveragePlanId, Guid serviceId)
@@ -70,7 +71,13 @@ public class CoveragePlanServiceAppService(MasterdataDbContext dbContext)
 
     protected override IQueryable<CoveragePlanService> ApplyFilter(IQueryable<CoveragePlanService> query, CoveragePlanServiceGetListDto input)
     {
-        return query.Where(s => s.CoveragePlanId == input.CoveragePlanId);
+        return query.Where(Matches(input));
+    }
+
+    private Expression<Func<CoveragePlanService, bool>> Matches(CoveragePlanServiceGetListDto input)
+    {
+        return s => s.CoveragePlanId == input.CoveragePlanId && (string.IsNullOrEmpty(input.Filter) ||
+            DbContext.Set<Service.Service>().Any(x => x.Id == s.ServiceId && EF.Functions.Like(x.Name, $"%{input.Filter}%")));
     }
 
     protected override async Task<List<CoveragePlanServiceDto>> MapAsync(List<CoveragePlanService> entities)

@@ -11,13 +11,13 @@ public class LocalUserLookupAppService(MasterdataDbContext dbContext) : ILocalUs
 
     public Task<PagedResultDto<LocalUserDto>> GetLocalUsersListAsync(LocalUserGetListDto input)
     {
-        return Users.Where(u => input.Filter == null || u.Name.Contains(input.Filter))
+        return Users.Where(u => string.IsNullOrEmpty(input.Filter) || EF.Functions.Like(u.Name, $"%{input.Filter}%"))
             .ToPagedResultAsync<LocalUser, LocalUserDto>(input, nameof(LocalUser.Name));
     }
 
     public Task<PagedResultDto<LocalUserLogDto>> GetLocalUserLogListAsync(LocalUserLogGetListDto input)
     {
-        return dbContext.Set<LocalUserLog>().Where(l => input.Filter == null || l.UserName.Contains(input.Filter))
+        return dbContext.Set<LocalUserLog>().Where(l => string.IsNullOrEmpty(input.Filter) || EF.Functions.Like(l.UserName, $"%{input.Filter}%"))
             .ToPagedResultAsync<LocalUserLog, LocalUserLogDto>(input, "CreationTime desc");
     }
 
@@ -59,7 +59,8 @@ public class LocalUserLookupAppService(MasterdataDbContext dbContext) : ILocalUs
 
     private async Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> AutoCompleteAsync(string role, string term)
     {
-        var users = InRole(role).Where(u => u.UserName.Contains(term) || u.Name.Contains(term) || u.Surname!.Contains(term));
+        var users = InRole(role).Where(u => string.IsNullOrEmpty(term) ||
+            EF.Functions.Like(u.UserName, $"%{term}%") || EF.Functions.Like(u.Name, $"%{term}%") || EF.Functions.Like(u.Surname, $"%{term}%"));
         var results = await ToSelectTwo(users).ToListAsync();
         return ResultDto.Success(new PagedResultSelectDto<SelectTwoDto<Guid>> { Results = results, TotalCount = results.Count });
     }

@@ -1,5 +1,7 @@
+using System.Collections;
 using System.Linq.Dynamic.Core;
 using System.Linq.Expressions;
+using System.Text.Json;
 using Melteria.Masterdata.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore;
 using MiniExcelLibs;
@@ -69,8 +71,11 @@ public abstract class MasterdataCrudAppService<TEntity, TDto, TGetListInput, TCr
 
     protected static async Task<IRemoteStreamContent> ToExcelAsync<TRow>(IEnumerable<TRow> rows, string name)
     {
+        var properties = typeof(TRow).GetProperties();
+        var cells = rows.Select(row => properties.ToDictionary(p => p.Name,
+            p => p.GetValue(row) is IEnumerable list and not string ? JsonSerializer.Serialize(list) : p.GetValue(row)));
         var stream = new MemoryStream();
-        await stream.SaveAsAsync(rows);
+        await stream.SaveAsAsync(cells);
         stream.Position = 0;
         return new RemoteStreamContent(stream, name + ".xlsx", XlsxContentType);
     }
@@ -99,7 +104,7 @@ public abstract class MasterdataCrudAppService<TEntity, TDto, TGetListInput, TCr
 
     protected virtual IQueryable<TEntity> ApplyFilter(IQueryable<TEntity> query, TGetListInput input)
     {
-        return string.IsNullOrWhiteSpace(input.Filter) ? query : query.Where("Name.Contains(@0)", input.Filter);
+        return query.Where(e => string.IsNullOrEmpty(input.Filter) || EF.Functions.Like(EF.Property<string>(e, "Name"), $"%{input.Filter}%"));
     }
 
     protected async Task<ResultDto<TDto>> SaveAsync(TEntity entity, object input)

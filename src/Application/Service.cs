@@ -13,7 +13,8 @@ public class ServiceServiceAppService(MasterdataDbContext dbContext)
 
     public Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> GetServicesForAutoCompleteAsync(string term)
     {
-        return Set.Where(s => s.Name.Contains(term) || s.Code!.Contains(term)).ToSelectTwoPageAsync();
+        return Set.Where(s => string.IsNullOrEmpty(term) || EF.Functions.Like(s.Name, $"%{term}%") || EF.Functions.Like(s.Code, $"%{term}%"))
+            .ToSelectTwoPageAsync();
     }
 
     public Task<ResultDto> UploadAsync(IRemoteStreamContent excelSheet)

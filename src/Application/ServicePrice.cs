@@ -1,4 +1,5 @@
 using Melteria.Masterdata.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore;
 
 namespace Melteria.Masterdata.ServicePrice;
 
@@ -9,8 +10,7 @@ public class ServicePriceAppService(MasterdataDbContext dbContext)
 
     protected override IQueryable<ServicePrice> ApplyFilter(IQueryable<ServicePrice> query, ServicePriceGetListDto input)
     {
-        return string.IsNullOrWhiteSpace(input.Filter)
-            ? query
-            : query.Where(p => DbContext.Set<Service.Service>().Any(s => s.Id == p.ServiceId && s.Name.Contains(input.Filter)));
+        return query.Where(p => string.IsNullOrEmpty(input.Filter) ||
+            DbContext.Set<Service.Service>().Any(s => s.Id == p.ServiceId && EF.Functions.Like(s.Name, $"%{input.Filter}%")));
     }
 }

@@ -3,8 +3,10 @@ namespace Melteria.Masterdata.LocalUser;
 /// <summary>
 /// A user of the identity service as this module keeps it; its Id is the identity user's id.
 /// </summary>
-public class LocalUser : NamedEntity
+public class LocalUser : MasterdataEntity
 {
+    public string? Name { get; set; }
+
     public string UserName { get; set; }
 
     public string? Surname { get; set; }

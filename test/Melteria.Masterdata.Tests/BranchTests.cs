@@ -1,4 +1,5 @@
 using System.Text.Json.Nodes;
+using MiniExcelLibs;
 
 namespace Melteria.Masterdata.Tests;
 
@@ -21,6 +22,8 @@ public class BranchTests(MasterdataFactory factory) : IClassFixture<MasterdataFa
         Assert.Contains("North", select["data"]!.AsArray().Select(x => (string)x!["text"]!));
         var export = await _client.GetAsync("api/Masterdata/Branch/Export");
         Assert.Equal("Branch.xlsx", export.Content.Headers.ContentDisposition!.FileName);
+        var row = (await export.Content.ReadAsStreamAsync()).Query(useHeaderRow: true).Cast<IDictionary<string, object>>().First();
+        Assert.Equal($"[{{\"Day\":{(int)Today},\"From\":\"08:00:00\",\"To\":\"16:00:00\"}}]", row["WorkingHours"]);
     }
 
     [Fact]

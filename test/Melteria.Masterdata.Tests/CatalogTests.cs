@@ -56,6 +56,8 @@ public class CatalogTests(MasterdataFactory factory) : IClassFixture<MasterdataF
 
         var found = await _client.GetJsonAsync("api/Masterdata/Service/GetServicesForAutoComplete?term=US-L");
         Assert.Equal(childId, (string)found["data"]!["results"]!.AsArray().Single()!["id"]!);
+        var all = await _client.GetJsonAsync("api/Masterdata/Service/GetServicesForAutoComplete?term=");
+        Assert.Contains(parentId, all["data"]!["results"]!.AsArray().Select(x => (string)x!["id"]!));
         var leaves = await _client.GetJsonAsync("api/Masterdata/Service/GetServiceWithNoChildren");
         Assert.DoesNotContain(parentId, leaves["data"]!.AsArray().Select(x => (string)x!["id"]!));
         var additional = await _client.GetJsonAsync($"api/Masterdata/Service/GetAdditionalRequiredServices?id={childId}");

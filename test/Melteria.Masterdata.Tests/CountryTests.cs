@@ -15,7 +15,7 @@ public class CountryTests(MasterdataFactory factory) : IClassFixture<MasterdataF
         var jordanId = await client.CreateAsync(Route, new { name = "Jordan", code = "JO" });
         await client.CreateAsync(Route, new { name = "Egypt", code = "EG" });
 
-        var list = await client.GetJsonAsync($"{Route}/GetList?Filter=o&Sorting=Name desc");
+        var list = await client.GetJsonAsync($"{Route}/GetList?Filter=jor&Sorting=Name desc");
         Assert.Equal(1, (int)list["data"]!["totalCount"]!);
         Assert.Equal("JO", (string)list["data"]!["items"]![0]!["code"]!);
 

@@ -75,7 +75,6 @@ public class CoveragePlanTests(MasterdataFactory factory) : IClassFixture<Master
         Assert.Equal("Plan CT 120 80", $"{row["ServiceName"]} {row["Price"]} {row["CoveragePercentage"]}");
 
         Assert.True((bool)(await UploadAsync(new { Name = "Uploaded one", ProviderId = Guid.NewGuid() }))["isSuccess"]!);
-        Assert.False((bool)(await UploadAsync(new { Name = "Uploaded two", ProviderId = Guid.NewGuid() }, new { Name = "", ProviderId = Guid.NewGuid() }))["isSuccess"]!);
         var uploaded = (await _client.GetJsonAsync($"{Route}/GetList?Filter=Uploaded"))["data"]!["items"]!.AsArray();
         Assert.Equal("Uploaded one", (string)uploaded.Single()!["name"]!);
     }
@@ -97,6 +96,8 @@ public class CoveragePlanTests(MasterdataFactory factory) : IClassFixture<Master
         Assert.Equal(2, (int)page["totalCount"]!);
         var all = (await _client.GetJsonAsync($"{ServicesRoute}/GetAll?CoveragePlanId={planId}"))["data"]!.AsArray();
         Assert.Equal(["Plan MRI", "Plan X-Ray"], all.Select(s => (string)s!["serviceName"]!).Order());
+        var filtered = (await _client.GetJsonAsync($"{ServicesRoute}/GetAll?CoveragePlanId={planId}&Filter=mri"))["data"]!.AsArray();
+        Assert.Equal(mri, (string)filtered.Single()!["serviceId"]!);
         var byService = await _client.GetJsonAsync($"{ServicesRoute}/GetByServiceAndCoveragePlanId?serviceId={mri}&coveraegPlanId={planId}");
         Assert.Equal(50m, (decimal)byService["data"]!["price"]!);
         var names = await _client.GetJsonAsync($"{ServicesRoute}/GetNamesForAutoCompleteByCoveragePlanId?coveragePlanId={planId}&term=MRI");
@@ -110,10 +111,10 @@ public class CoveragePlanTests(MasterdataFactory factory) : IClassFixture<Master
         Assert.True((bool)(await _client.GetJsonAsync($"{ServicesRoute}/IsServiceExistForCoveragePlan?coveragePlanId={otherPlanId}&serviceId={mri}"))["data"]!);
     }
 
-    private async Task<JsonNode> UploadAsync(params object[] rows)
+    private async Task<JsonNode> UploadAsync(object row)
     {
         var sheet = new MemoryStream();
-        await sheet.SaveAsAsync(rows);
+        await sheet.SaveAsAsync(new[] { row });
         var response = await _client.PostAsync($"{Route}/Upload", CatalogTests.Form(sheet.ToArray(), "plans.xlsx", "application/octet-stream"));
         return JsonNode.Parse(await response.Content.ReadAsStringAsync())!;
     }

@@ -12,12 +12,13 @@ public class LocalUserTests(MasterdataFactory factory) : IClassFixture<Masterdat
     {
         var client = factory.CreateClient("admin");
         Assert.Equal(5, (int)(await client.GetJsonAsync($"{Route}/LocalUsersList"))["totalCount"]!);
-        Assert.Equal("dr.haddad", (string)(await client.GetJsonAsync($"{Route}/LocalUsersList?Filter=Lina"))["items"]![0]!["userName"]!);
+        Assert.Equal("dr.haddad", (string)(await client.GetJsonAsync($"{Route}/LocalUsersList?Filter=lina"))["items"]![0]!["userName"]!);
         var logs = await client.GetJsonAsync($"{Route}/GetLocalUsersList?MaxResultCount=50");
         Assert.Contains(logs["items"]!.AsArray(), l => (string)l!["userName"]! == "dr.haddad" && (string)l["action"]! == "Created");
 
         Assert.Equal(["Lina Haddad"], Texts(await client.GetJsonAsync($"{Route}/GetPerformingPhysicianForAutoComplete?term=hadd"), "results"));
         Assert.Empty(Texts(await client.GetJsonAsync($"{Route}/GetPerformingPhysicianForAutoComplete?term=Omar"), "results"));
+        Assert.Equal(["Lina Haddad"], Texts(await client.GetJsonAsync($"{Route}/GetPerformingPhysicianForAutoComplete"), "results"));
         Assert.Equal(["Lina Haddad"], Texts(await client.GetJsonAsync($"{Route}/GetPerformingPhysicianSelectTwoList"), null));
         Assert.Equal(PhysicianId, (string)(await client.GetJsonAsync($"{Route}/GetPerformingPhysicianUserIdList"))["data"]![0]!);
         Assert.Equal(["Omar Nasser"], Texts(await client.GetJsonAsync($"{Route}/GetResponsibleSalesSelectTwoList"), null));
@@ -28,14 +29,16 @@ public class LocalUserTests(MasterdataFactory factory) : IClassFixture<Masterdat
     public async Task Changed_identity_user_is_updated_and_logged_at_next_start_and_gets_its_branches()
     {
         var branchId = await factory.CreateClient("admin").CreateAsync("api/Masterdata/Branch", new { name = "Admin branch" });
-        using var restarted = factory.WithWebHostBuilder(b => b.UseSetting("StubIdentity:Users:0:BranchIds:0", branchId));
+        using var restarted = factory.WithWebHostBuilder(b => b.UseSetting("StubIdentity:Users:0:BranchIds:0", branchId)
+            .UseSetting("StubIdentity:Users:5:Id", Guid.NewGuid().ToString()).UseSetting("StubIdentity:Users:5:UserName", "unnamed"));
         var client = restarted.CreateClient("admin");
 
         var branches = await client.GetJsonAsync("api/Masterdata/Branch/GetUserBranchesSelectTwoList");
         Assert.Equal(branchId, (string)branches["data"]!.AsArray().Single()!["id"]!);
-        var newest = (await client.GetJsonAsync($"{Route}/GetLocalUsersList"))["items"]![0]!;
-        Assert.Equal("admin Updated", $"{newest["userName"]} {newest["action"]}");
+        var logs = (await client.GetJsonAsync($"{Route}/GetLocalUsersList"))["items"]!.AsArray();
+        Assert.Equal(["admin Updated", "unnamed Created"], logs.Take(2).Select(l => $"{l!["userName"]} {l["action"]}").Order());
         Assert.Equal(2, (int)(await client.GetJsonAsync($"{Route}/GetLocalUsersList?Filter=admin"))["totalCount"]!);
+        Assert.Contains((await client.GetJsonAsync($"{Route}/LocalUsersList"))["items"]!.AsArray(), u => (string)u!["userName"]! == "unnamed");
     }
 
     private static IEnumerable<string> Texts(System.Text.Json.Nodes.JsonNode result, string? list)
