@@ -51,10 +51,9 @@ public class CoveragePlanAppService(MasterdataDbContext dbContext, IHttpContextA
         return ResultDto.Success(await MapAsync(plan));
     }
 
-    public async Task<ResultDto<UpdateCoveragePlanDto>> GetForUpdateAsync(Guid id)
+    public Task<ResultDto<UpdateCoveragePlanDto>> GetForUpdateAsync(Guid id)
     {
-        var plan = await Set.FindAsync(id);
-        return plan == null ? NotFound<UpdateCoveragePlanDto>(id) : ResultDto.Success(MasterdataMapper.Map<UpdateCoveragePlanDto>(plan));
+        return FindAndMapAsync<UpdateCoveragePlanDto>(id);
     }
 
     public Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> GetCoveragePlanNamesForAutoCompleteAsync(string term)
@@ -87,7 +86,7 @@ public class CoveragePlanAppService(MasterdataDbContext dbContext, IHttpContextA
         var plans = await ActivePlans.Where(p => p.ProviderCategoryId == providerCategoryId).OrderBy(p => p.Name)
             .Select(p => new CoveragePlanValueObjectDto { Id = p.Id, Name = p.Name, ProviderId = p.ProviderId })
             .ToListAsync();
-        return ResultDto.Success(new PagedResultSelectDto<CoveragePlanValueObjectDto> { Results = plans, TotalCount = plans.Count });
+        return plans.ToSelectPage();
     }
 
     public async Task<ResultDto<List<CoveragePlanBranchDto>>> GetCoveragePlanBranchesAsync(Guid coveragePlanId)

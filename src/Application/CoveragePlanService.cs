@@ -35,12 +35,9 @@ public class CoveragePlanServiceAppService(MasterdataDbContext dbContext)
             : ResultDto.Success(await MapAsync(planService));
     }
 
-    public async Task<ResultDto<CreateUpdateCoveragePlanServiceDto>> GetForUpdateAsync(Guid id)
+    public Task<ResultDto<CreateUpdateCoveragePlanServiceDto>> GetForUpdateAsync(Guid id)
     {
-        var planService = await Set.FindAsync(id);
-        return planService == null
-            ? NotFound<CreateUpdateCoveragePlanServiceDto>(id)
-            : ResultDto.Success(MasterdataMapper.Map<CreateUpdateCoveragePlanServiceDto>(planService));
+        return FindAndMapAsync<CreateUpdateCoveragePlanServiceDto>(id);
     }
 
     public Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> GetNamesForAutoCompleteByCoveragePlanIdAsync(Guid coveragePlanId, string? term)

@@ -61,8 +61,7 @@ public class LocalUserLookupAppService(MasterdataDbContext dbContext) : ILocalUs
     {
         var users = InRole(role).Where(u => string.IsNullOrEmpty(term) ||
             EF.Functions.Like(u.UserName, $"%{term}%") || EF.Functions.Like(u.Name, $"%{term}%") || EF.Functions.Like(u.Surname, $"%{term}%"));
-        var results = await ToSelectTwo(users).ToListAsync();
-        return ResultDto.Success(new PagedResultSelectDto<SelectTwoDto<Guid>> { Results = results, TotalCount = results.Count });
+        return (await ToSelectTwo(users).ToListAsync()).ToSelectPage();
     }
 }
 

@@ -69,6 +69,12 @@ public abstract class MasterdataCrudAppService<TEntity, TDto, TGetListInput, TCr
         return ResultDto.Success(await MapAsync(await Set.Where(predicate).OrderBy(DefaultSorting).ToListAsync()));
     }
 
+    protected async Task<ResultDto<T>> FindAndMapAsync<T>(Guid id)
+    {
+        var entity = await Set.FindAsync(id);
+        return entity == null ? NotFound<T>(id) : ResultDto.Success(MasterdataMapper.Map<T>(entity));
+    }
+
     protected static async Task<IRemoteStreamContent> ToExcelAsync<TRow>(IEnumerable<TRow> rows, string name)
     {
         var properties = typeof(TRow).GetProperties();

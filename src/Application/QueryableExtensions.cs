@@ -32,7 +32,11 @@ public static class QueryableExtensions
     public static async Task<ResultDto<PagedResultSelectDto<SelectTwoDto<Guid>>>> ToSelectTwoPageAsync<TEntity>(this IQueryable<TEntity> query)
         where TEntity : NamedEntity
     {
-        var results = (await query.ToSelectTwoListAsync()).Data!;
-        return ResultDto.Success(new PagedResultSelectDto<SelectTwoDto<Guid>> { Results = results, TotalCount = results.Count });
+        return (await query.ToSelectTwoListAsync()).Data!.ToSelectPage();
+    }
+
+    public static ResultDto<PagedResultSelectDto<T>> ToSelectPage<T>(this List<T> results)
+    {
+        return ResultDto.Success(new PagedResultSelectDto<T> { Results = results, TotalCount = results.Count });
     }
 }
