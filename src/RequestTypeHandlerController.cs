@@ -90,11 +90,7 @@ namespace Melteria.Masterdata
             return _appService.GetListAsync(input);
         }
 
-        /// <summary>
-        /// Unlike the other controllers, create is gated by the read permission rather than a
-        /// separate create permission.
-        /// </summary>
-        [Authorize("Masterdata.RequestsSettings")]
+        [Authorize("Masterdata.RequestsSettings.Create")]
         [HttpPost]
         public Task<ResultDto<RequestTypeDto>> CreateAsync(CreateUpdateRequestTypeHandlerDto input)
         {

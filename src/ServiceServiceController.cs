@@ -97,12 +97,8 @@ namespace Melteria.Masterdata
             return _serviceAppService.ExportAsync(input);
         }
 
-        /// <summary>
-        /// The import is bound to a GET route while taking a file stream, so a request body must
-        /// still carry the sheet; it needs the upload permission.
-        /// </summary>
         [Authorize("Masterdata.Service.Upload")]
-        [HttpGet("Import")]
+        [HttpPost("Import")]
         public Task<ResultDto> UploadAsync(IRemoteStreamContent excelSheet)
         {
             return _serviceAppService.UploadAsync(excelSheet);

@@ -1,4 +1,7 @@
+using System.Net;
+using System.Net.Http.Json;
 using System.Text.Json.Nodes;
+using Microsoft.AspNetCore.Hosting;
 using MiniExcelLibs;
 
 namespace Melteria.Masterdata.Tests;
@@ -82,6 +85,13 @@ public class BranchTests(MasterdataFactory factory) : IClassFixture<MasterdataFa
         Assert.Equal(["1:Branch", "2:User"], types.AsArray().Select(x => $"{x!["value"]}:{x["text"]}"));
         await _client.SendJsonAsync(HttpMethod.Delete, $"api/Masterdata/RequestTypeHandler/{id}");
         Assert.False((bool)(await _client.GetJsonAsync($"api/Masterdata/RequestTypeHandler/{id}"))["isSuccess"]!);
+
+        using var withReader = factory.WithWebHostBuilder(b => b.UseSetting("StubIdentity:Users:5:Id", Guid.NewGuid().ToString())
+            .UseSetting("StubIdentity:Users:5:UserName", "requests.reader").UseSetting("StubIdentity:Users:5:Permissions:0", "Masterdata.RequestsSettings"));
+        var reader = withReader.CreateClient("requests.reader");
+        await reader.GetJsonAsync("api/Masterdata/RequestTypeHandler/GetList");
+        var created = await reader.PostAsJsonAsync("api/Masterdata/RequestTypeHandler", new { name = "Refund", branchId, handlerType = 1 });
+        Assert.Equal(HttpStatusCode.Forbidden, created.StatusCode);
     }
 
     private static DayOfWeek Tomorrow => DateTime.Now.AddDays(1).DayOfWeek;

@@ -97,7 +97,7 @@ public class CatalogTests(MasterdataFactory factory) : IClassFixture<MasterdataF
     {
         var sheet = new MemoryStream();
         await sheet.SaveAsAsync(rows);
-        var request = new HttpRequestMessage(HttpMethod.Get, "api/Masterdata/Service/Import") { Content = Form(sheet.ToArray(), "services.xlsx", "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet") };
+        var request = new HttpRequestMessage(HttpMethod.Post, "api/Masterdata/Service/Import") { Content = Form(sheet.ToArray(), "services.xlsx", "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet") };
         return await _client.SendJsonAsync(request);
     }
 
