@@ -83,9 +83,8 @@ public class FileController : MasterdataController, IFileAppService
       var data = await FileAppService.DownloadFile(id);
       // The content type comes from the stored FileDto, so whatever value the record holds is what
       // the client receives.
-      var fileType = data.Item1.ContentType;
       HttpContext.Response.ContentType = data.Item1.ContentType;
-      return File(data.Item2, fileType);
+      return File(data.Item2, data.Item1.ContentType);
     }
 
     [Authorize("Masterdata.File.Download")]

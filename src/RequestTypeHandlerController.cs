@@ -55,8 +55,7 @@ namespace Melteria.Masterdata
 
 
         /// <summary>
-        /// The bare "Masterdata.RequestsSettings" permission gates every read and lookup here, and
-        /// also create, which has no ".Create" policy of its own.
+        /// The bare "Masterdata.RequestsSettings" permission gates every read and lookup here.
         /// </summary>
         [Authorize("Masterdata.RequestsSettings")]
         [HttpGet("{id:Guid}")]
